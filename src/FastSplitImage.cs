@@ -412,9 +412,8 @@ namespace DllFastSplitImage
 
             for (int i = 1; i <= tc2; i++)
             {
-                // j goes up to tc2, so the last row starts at the image bottom and, like the last
-                // column, reaches past the source.
-                for (int j = 0; j <= tc2; j++)
+                // The last column is centred on the image right edge, so it reaches past the source.
+                for (int j = 0; j <= tc2 - 1; j++)
                 {
                     int startX = i * width - width / 2;
                     int startY = j * height;
@@ -445,8 +444,7 @@ namespace DllFastSplitImage
             int height = bmp.Height / tc2;
             widthStep = width;
             heightStep = height;
-            // i goes up to tc2, so the last column starts at the image right edge.
-            for (int i = 0; i <= tc2; i++)
+            for (int i = 0; i <= tc2 - 1; i++)
             {
                 for (int j = 1; j <= tc2; j++)
                 {

@@ -66,18 +66,19 @@ namespace DllFastSplitImage.Tests
             int widthStep, heightStep;
             List<Point> offsets;
             List<string> tiles = FastSplitImage.splitImgToManyByCrossLineReturnFileNameList2(fileName, 3, out widthStep, out heightStep, out offsets);
-            Assert.Equal(12, tiles.Count);
+            // Three columns of three rows; the last row is centred on the bottom edge.
+            Assert.Equal(9, tiles.Count);
             Assert.Equal(new Point(0, 20), offsets[0]);
             Assert.Equal(new Point(60, 60), offsets[4]);
+            Assert.Equal(new Point(120, 100), offsets[8]);
             Images.assertColor(Images.cellColor(1, 1), readTile(tiles[4], 60, 40).GetPixel(0, 0));
-            // The last tile lies past the source and is written empty.
-            Assert.Equal(0, readTile(tiles[11], 60, 40).GetPixel(30, 20).A);
 
             tiles = FastSplitImage.splitImgToManyByCrossLineReturnFileNameList3(fileName, 3, out widthStep, out heightStep, out offsets);
-            Assert.Equal(12, tiles.Count);
+            Assert.Equal(9, tiles.Count);
             Assert.Equal(new Point(30, 0), offsets[0]);
-            Assert.Equal(new Point(90, 40), offsets[5]);
-            Bitmap tile = readTile(tiles[5], 60, 40);
+            Assert.Equal(new Point(90, 40), offsets[4]);
+            Assert.Equal(new Point(150, 80), offsets[8]);
+            Bitmap tile = readTile(tiles[4], 60, 40);
             Images.assertColor(Images.cellColor(1, 1), tile.GetPixel(0, 0));
             Images.assertColor(Images.cellColor(2, 1), tile.GetPixel(59, 39));
         }
