@@ -125,10 +125,8 @@ namespace DllFastSplitImage
         public static BitmapSource combineBitmapsByWpf(BitmapSource b1, BitmapSource b2, BitmapSource b3, BitmapSource b4)
         {
 
-            // Width and Height are in DIPs, not pixels, so the canvas size matches the pixel
-            // layout only at 96 DPI.
-            int width = (int)b1.Width * 2;
-            int height = (int)b1.Height * 2;
+            int width = b1.PixelWidth * 2;
+            int height = b1.PixelHeight * 2;
 
             WriteableBitmap writeableBmp = new WriteableBitmap(width, height, 96, 96, b1.Format, null);
 

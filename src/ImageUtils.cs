@@ -95,10 +95,11 @@ namespace DllFastSplitImage
         public static BitmapImage ToBitmapImage(this System.Drawing.Bitmap bmp)
         {
             var bi3 = new BitmapImage();
-            // The stream is neither rewound nor disposed; it must stay open while the BitmapImage
-            // uses it, because no OnLoad cache option is set here.
+            // The stream is rewound after Save but not disposed; it must stay open while the
+            // BitmapImage uses it, because no OnLoad cache option is set here.
             var ms = new MemoryStream();
             bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+            ms.Position = 0;
             bi3.BeginInit();
             bi3.StreamSource = ms;
             bi3.EndInit();
@@ -145,9 +146,12 @@ namespace DllFastSplitImage
                 BitmapEncoder enc = new System.Windows.Media.Imaging.BmpBitmapEncoder();
                 enc.Frames.Add(BitmapFrame.Create(source));
                 enc.Save(outStream);
-                // The Bitmap is built from a stream disposed on leaving the using block; GDI+ may
-                // read lazily from its source stream.
-                return new System.Drawing.Bitmap(outStream);
+                // GDI+ may read lazily from its source stream, so the Bitmap returned is a copy
+                // that does not need the stream disposed on leaving the using block.
+                using (var bitmap = new System.Drawing.Bitmap(outStream))
+                {
+                    return new System.Drawing.Bitmap(bitmap);
+                }
             }
 
 

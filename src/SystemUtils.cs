@@ -70,14 +70,12 @@ namespace DllFastSplitImage
         /// <returns></returns>
         public  static BitmapSource CutImage(BitmapSource bitmapSource, Int32Rect cut)
         {
-            // Stride has no rounding up to whole bytes, so it is exact only when BitsPerPixel
-            // times width is a multiple of 8. With 32 bpp and a 100-pixel cut the stride is 400.
-            int stride = bitmapSource.Format.BitsPerPixel * cut.Width / 8;
+            // Stride is rounded up to whole bytes. With 32 bpp and a 100-pixel cut it is 400.
+            int stride = (bitmapSource.Format.BitsPerPixel * cut.Width + 7) / 8;
             byte[] data = new byte[cut.Height * stride];
             bitmapSource.CopyPixels(cut, data, stride, 0);
-            // The result is always labelled Bgr32 whatever the source format, so the byte layout
-            // matches only for 32-bit sources.
-            return BitmapSource.Create(cut.Width, cut.Height, 0, 0, PixelFormats.Bgr32, null, data, stride);
+            // The result keeps the source format and palette, so the byte layout matches.
+            return BitmapSource.Create(cut.Width, cut.Height, 0, 0, bitmapSource.Format, bitmapSource.Palette, data, stride);
         }
 
         /// <summary>
@@ -90,7 +88,7 @@ namespace DllFastSplitImage
 
             // Throws InvalidCastException when the ImageSource is not a BitmapSource, such as a
             // DrawingImage.
-            BitmapSource bitmapSource = (BitmapSource)imageSource;
+            BitmapSource bitmapSource = new FormatConvertedBitmap((BitmapSource)imageSource, PixelFormats.Pbgra32, null, 0);
 
             Bitmap bitmap = new Bitmap(bitmapSource.PixelWidth, bitmapSource.PixelHeight,
                 System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
@@ -98,8 +96,8 @@ namespace DllFastSplitImage
                 new System.Drawing.Rectangle(System.Drawing.Point.Empty, bitmap.Size),
                     System.Drawing.Imaging.ImageLockMode.WriteOnly,
                         System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
-            // Raw bytes are copied with no format conversion, so the source must already be 32
-            // bits per pixel, and its rows must fit the locked stride.
+            // The source was converted to Pbgra32, whose bytes match Format32bppPArgb, so raw
+            // bytes are copied row by row into the locked stride.
             bitmapSource.CopyPixels(Int32Rect.Empty, data.Scan0, data.Height * data.Stride, data.Stride);
             bitmap.UnlockBits(data);
 
