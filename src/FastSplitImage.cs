@@ -370,6 +370,7 @@ namespace DllFastSplitImage
                     // Without an encoder argument the image is saved as PNG despite the .jpg
                     // extension.
                     cutBmp.Save(cutBmpFileName);
+                    cutBmp.Dispose();
                     bmpList.Add(cutBmpFileName);
 
                 }
@@ -387,10 +388,12 @@ namespace DllFastSplitImage
                     Bitmap cutBmp = ImageUtil.copyImage(bmp, rect);
                     var cutBmpFileName = Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
+                    cutBmp.Dispose();
                     bmpList.Add(cutBmpFileName);
 
                 }
             }
+            bmp.Dispose();
             return bmpList;
         }
 
@@ -420,10 +423,12 @@ namespace DllFastSplitImage
                     Bitmap cutBmp = ImageUtil.copyImage(bmp, rect);
                     var cutBmpFileName =  Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
+                    cutBmp.Dispose();
                     bmpList.Add(cutBmpFileName);
 
                 }
             }
+            bmp.Dispose();
             return bmpList;
         }
 
@@ -453,10 +458,12 @@ namespace DllFastSplitImage
                     Bitmap cutBmp = ImageUtil.copyImage(bmp, rect);
                     var cutBmpFileName = Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
+                    cutBmp.Dispose();
                     bmpList.Add(cutBmpFileName);
 
                 }
             }
+            bmp.Dispose();
             return bmpList ;
 
         }
@@ -546,10 +553,12 @@ namespace DllFastSplitImage
 
                     var cutBmpFileName = Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
+                    cutBmp.Dispose();
                     bmpList.Add(cutBmpFileName);
 
                 }
             }
+            bmp.Dispose();
             return bmpList;
         }
 
@@ -579,10 +588,12 @@ namespace DllFastSplitImage
                     // Logs each tile's path before saving it.
                     Console.WriteLine("splitImgToFour:" + cutBmpFileName);
                     cutBmp.Save(cutBmpFileName);
+                    cutBmp.Dispose();
                     bmpList.Add(cutBmpFileName);
 
                 }
             }
+            bmp.Dispose();
             return bmpList;
         }
 

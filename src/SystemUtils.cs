@@ -16,8 +16,8 @@ namespace DllFastSplitImage
     {
         private static BitmapEncoder GetBitmapEncoder(string filePath)
         {
-            // The comparison is on the lowercased extension, so ".PNG" matches; ".jpeg" and any
-            // other extension fall through to BMP.
+            // The comparison is on the lowercased extension, so ".PNG" matches; any other
+            // extension falls through to BMP.
             var ext = Path.GetExtension(filePath).ToLower();
 
             // 判断文件格式
@@ -26,7 +26,7 @@ namespace DllFastSplitImage
                 // 返回png格式的编码器
                 return new PngBitmapEncoder();
             }
-            else if (ext.Equals(".jpg"))
+            else if (ext.Equals(".jpg") || ext.Equals(".jpeg"))
             {
                 // 返回jpg格式的编码器
                 return new JpegBitmapEncoder();
