@@ -5,7 +5,7 @@ using Xunit;
 namespace DllFastSplitImage.Tests
 {
     /// <summary>
-    /// The scans of edge images (jobs 1 and 2).
+    /// The scans of edge images.
     /// </summary>
     public class CutLineTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace DllFastSplitImage.Tests
 {
     /// <summary>
-    /// Strips and grids in memory, rectangles moved back, BMP bytes (jobs 3, 4, 7 and 8).
+    /// Strips and grids in memory, rectangles moved back, BMP bytes.
     /// </summary>
     public class SplitTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace DllFastSplitImage.Tests
 {
     /// <summary>
-    /// Grid and overlap tiles written as files into Para.debugDir (jobs 5 and 6).
+    /// Grid and overlap tiles written as files into Para.debugDir.
     /// </summary>
     public class TileFileTests
     {
