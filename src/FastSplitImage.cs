@@ -162,33 +162,28 @@ namespace DllFastSplitImage
                 List<Bitmap> bmpList = new List<Bitmap>();
                 int width = bmp.Width;
                 int height = bmp.Height;
-                DateTime begin = DateTime.Now;
-                for (int i = 0; i < 1; i++)
-                {
-                    BitmapSource bitmapSource = ImageUtils.ToBitmapSource(bmp);
-                    // Integer halving drops the last row or column of odd sizes. A 101x51 image
-                    // gives 50x25 tiles.
-                    BitmapSource cutBmp1 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, 0, width / 2, height / 2));
-                    Bitmap bmpChild1 = SystemUtils.ImageSourceToBitmap(cutBmp1);
+                BitmapSource bitmapSource = ImageUtils.ToBitmapSource(bmp);
+                // Integer halving drops the last row or column of odd sizes. A 101x51 image
+                // gives 50x25 tiles.
+                BitmapSource cutBmp1 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, 0, width / 2, height / 2));
+                Bitmap bmpChild1 = SystemUtils.ImageSourceToBitmap(cutBmp1);
 
 
-                    BitmapSource cutBmp2 = SystemUtils.CutImage(bitmapSource, new Int32Rect(width / 2, 0, width / 2, height / 2));
-                    Bitmap bmpChild2 = SystemUtils.ImageSourceToBitmap(cutBmp2);
+                BitmapSource cutBmp2 = SystemUtils.CutImage(bitmapSource, new Int32Rect(width / 2, 0, width / 2, height / 2));
+                Bitmap bmpChild2 = SystemUtils.ImageSourceToBitmap(cutBmp2);
 
 
-                    BitmapSource cutBmp3 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 2, width / 2, height / 2));
-                    Bitmap bmpChild3 = SystemUtils.ImageSourceToBitmap(cutBmp3);
+                BitmapSource cutBmp3 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 2, width / 2, height / 2));
+                Bitmap bmpChild3 = SystemUtils.ImageSourceToBitmap(cutBmp3);
 
 
-                    BitmapSource cutBmp4 = SystemUtils.CutImage(bitmapSource, new Int32Rect(width / 2, height / 2, width / 2, height / 2));
-                    Bitmap bmpChild4 = SystemUtils.ImageSourceToBitmap(cutBmp4);
-                    bmpList.Add(bmpChild1);
-                    bmpList.Add(bmpChild2);
-                    bmpList.Add(bmpChild3);
-                    bmpList.Add(bmpChild4);
+                BitmapSource cutBmp4 = SystemUtils.CutImage(bitmapSource, new Int32Rect(width / 2, height / 2, width / 2, height / 2));
+                Bitmap bmpChild4 = SystemUtils.ImageSourceToBitmap(cutBmp4);
+                bmpList.Add(bmpChild1);
+                bmpList.Add(bmpChild2);
+                bmpList.Add(bmpChild3);
+                bmpList.Add(bmpChild4);
 
-                }
-                DateTime end = DateTime.Now;
                 return bmpList;
             }
             catch (Exception ex)
@@ -209,51 +204,46 @@ namespace DllFastSplitImage
                 List<Bitmap> bmpList = new List<Bitmap>();
                 int width = bmp.Width;
                 int height = bmp.Height;
-                DateTime begin = DateTime.Now;
-                for (int i = 0; i < 1; i++)
-                {
-                    BitmapSource bitmapSource = ImageUtils.ToBitmapSource(bmp);
-                    BitmapSource cutBmp1 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, 0, width, height / 8));
-                    Bitmap bmpChild1 = SystemUtils.ImageSourceToBitmap(cutBmp1);
+                BitmapSource bitmapSource = ImageUtils.ToBitmapSource(bmp);
+                BitmapSource cutBmp1 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, 0, width, height / 8));
+                Bitmap bmpChild1 = SystemUtils.ImageSourceToBitmap(cutBmp1);
 
 
-                    BitmapSource cutBmp2 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 8, width , height / 8));
-                    Bitmap bmpChild2 = SystemUtils.ImageSourceToBitmap(cutBmp2);
+                BitmapSource cutBmp2 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 8, width , height / 8));
+                Bitmap bmpChild2 = SystemUtils.ImageSourceToBitmap(cutBmp2);
 
 
-                    BitmapSource cutBmp3 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 2 / 8, width , height / 8));
-                    Bitmap bmpChild3 = SystemUtils.ImageSourceToBitmap(cutBmp3);
+                BitmapSource cutBmp3 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 2 / 8, width , height / 8));
+                Bitmap bmpChild3 = SystemUtils.ImageSourceToBitmap(cutBmp3);
 
 
-                    BitmapSource cutBmp4 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 3 / 8, width , height / 8));
-                    Bitmap bmpChild4 = SystemUtils.ImageSourceToBitmap(cutBmp4);
+                BitmapSource cutBmp4 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 3 / 8, width , height / 8));
+                Bitmap bmpChild4 = SystemUtils.ImageSourceToBitmap(cutBmp4);
 
-                    BitmapSource cutBmp5 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0,height *  4 / 8, width , height / 8));
-                    Bitmap bmpChild5 = SystemUtils.ImageSourceToBitmap(cutBmp5);
-
-
-                    BitmapSource cutBmp6 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 5 / 8, width , height / 8));
-                    Bitmap bmpChild6 = SystemUtils.ImageSourceToBitmap(cutBmp6);
+                BitmapSource cutBmp5 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0,height *  4 / 8, width , height / 8));
+                Bitmap bmpChild5 = SystemUtils.ImageSourceToBitmap(cutBmp5);
 
 
-                    BitmapSource cutBmp7 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 6 / 8, width , height / 8));
-                    Bitmap bmpChild7 = SystemUtils.ImageSourceToBitmap(cutBmp7);
+                BitmapSource cutBmp6 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 5 / 8, width , height / 8));
+                Bitmap bmpChild6 = SystemUtils.ImageSourceToBitmap(cutBmp6);
 
 
-                    BitmapSource cutBmp8 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 7 / 8, width , height / 8));
-                    Bitmap bmpChild8= SystemUtils.ImageSourceToBitmap(cutBmp8);
+                BitmapSource cutBmp7 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 6 / 8, width , height / 8));
+                Bitmap bmpChild7 = SystemUtils.ImageSourceToBitmap(cutBmp7);
 
-                    bmpList.Add(bmpChild1);
-                    bmpList.Add(bmpChild2);
-                    bmpList.Add(bmpChild3);
-                    bmpList.Add(bmpChild4);
-                    bmpList.Add(bmpChild5);
-                    bmpList.Add(bmpChild6);
-                    bmpList.Add(bmpChild7);
-                    bmpList.Add(bmpChild8);
 
-                }
-                DateTime end = DateTime.Now;
+                BitmapSource cutBmp8 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height * 7 / 8, width , height / 8));
+                Bitmap bmpChild8= SystemUtils.ImageSourceToBitmap(cutBmp8);
+
+                bmpList.Add(bmpChild1);
+                bmpList.Add(bmpChild2);
+                bmpList.Add(bmpChild3);
+                bmpList.Add(bmpChild4);
+                bmpList.Add(bmpChild5);
+                bmpList.Add(bmpChild6);
+                bmpList.Add(bmpChild7);
+                bmpList.Add(bmpChild8);
+
                 return bmpList;
             }
             catch (Exception ex)
@@ -275,31 +265,26 @@ namespace DllFastSplitImage
                 List<Bitmap> bmpList = new List<Bitmap>();
                 int width = bmp.Width;
                 int height = bmp.Height;
-                DateTime begin = DateTime.Now;
-                for (int i = 0; i < 1; i++)
-                {
-                    BitmapSource bitmapSource = ImageUtils.ToBitmapSource(bmp);
-                    BitmapSource cutBmp1 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, 0, width, height / 4));
-                    Bitmap bmpChild1 = SystemUtils.ImageSourceToBitmap(cutBmp1);
+                BitmapSource bitmapSource = ImageUtils.ToBitmapSource(bmp);
+                BitmapSource cutBmp1 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, 0, width, height / 4));
+                Bitmap bmpChild1 = SystemUtils.ImageSourceToBitmap(cutBmp1);
 
 
-                    BitmapSource cutBmp2 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 4, width, height / 4));
-                    Bitmap bmpChild2 = SystemUtils.ImageSourceToBitmap(cutBmp2);
+                BitmapSource cutBmp2 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 4, width, height / 4));
+                Bitmap bmpChild2 = SystemUtils.ImageSourceToBitmap(cutBmp2);
 
 
-                    BitmapSource cutBmp3 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 2, width, height / 4));
-                    Bitmap bmpChild3 = SystemUtils.ImageSourceToBitmap(cutBmp3);
+                BitmapSource cutBmp3 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height / 2, width, height / 4));
+                Bitmap bmpChild3 = SystemUtils.ImageSourceToBitmap(cutBmp3);
 
 
-                    BitmapSource cutBmp4 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height*3 / 4, width, height / 4));
-                    Bitmap bmpChild4 = SystemUtils.ImageSourceToBitmap(cutBmp4);
-                    bmpList.Add(bmpChild1);
-                    bmpList.Add(bmpChild2);
-                    bmpList.Add(bmpChild3);
-                    bmpList.Add(bmpChild4);
+                BitmapSource cutBmp4 = SystemUtils.CutImage(bitmapSource, new Int32Rect(0, height*3 / 4, width, height / 4));
+                Bitmap bmpChild4 = SystemUtils.ImageSourceToBitmap(cutBmp4);
+                bmpList.Add(bmpChild1);
+                bmpList.Add(bmpChild2);
+                bmpList.Add(bmpChild3);
+                bmpList.Add(bmpChild4);
 
-                }
-                DateTime end = DateTime.Now;
                 return bmpList;
             }
             catch (Exception ex)
