@@ -46,8 +46,6 @@ namespace DllFastSplitImage
         public static List<Bitmap> splitImge(Bitmap bmp, List<int> linePos, float sizeRate)
         {
             List<Bitmap> bmpList = new List<Bitmap>();
-          
-            string debugDir = GetPara.getDebugDir();
             for (int i = 0; i < linePos.Count; i++)
             {
 
@@ -109,11 +107,11 @@ namespace DllFastSplitImage
             List<int> linPos = new List<int>();
             // Ordered right edge, interior lines, then 0, the descending order that splitImge
             // expects. An interior entry is -1 when its window has no near-empty column.
-            linPos.Add((int)(cannyImg.Width));
+            linPos.Add(cannyImg.Width);
             linPos.Add(pos3);
             linPos.Add(pos2);
             linPos.Add(pos1);
-            linPos.Add((int)(0));
+            linPos.Add(0);
             return linPos;
 
         }
@@ -618,7 +616,7 @@ namespace DllFastSplitImage
             List<int> linPos = new List<int>();
             // Listed from the right edge down to 0 for splitImge. A -1 entry falls back to the
             // line before it.
-            linPos.Add((int)(cannyImg.Width));
+            linPos.Add(cannyImg.Width);
             linPos.Add(pos7);
             linPos.Add(pos6);
             linPos.Add(pos5);
@@ -626,7 +624,7 @@ namespace DllFastSplitImage
             linPos.Add(pos3);
             linPos.Add(pos2);
             linPos.Add(pos1);
-            linPos.Add((int)(0));
+            linPos.Add(0);
             return linPos;
 
         }
@@ -638,7 +636,6 @@ namespace DllFastSplitImage
         /// </summary>
         public static int findVerticalEmpytPos(Bitmap cannyImg, int begin)
         {
-            int width = cannyImg.Width;
             int pos = 0;
             int minPointCount = 1000;
             FastBitmap fast = new FastBitmap(cannyImg);
@@ -662,7 +659,6 @@ namespace DllFastSplitImage
                 // Unlocked before the early return so the bitmap is not left locked.
                 if (tempCount == 0)
                 {
-                    minPointCount = 0;
                     fast.Unlock();
                     return i;
                 }
@@ -691,8 +687,6 @@ namespace DllFastSplitImage
         /// </summary>
         public static int findVerticalMinPointCount(Bitmap cannyImg, int begin)
         {
-            int width = cannyImg.Width;
-            int pos = 0;
             int minPointCount = 1000;
             FastBitmap fast = new FastBitmap(cannyImg);
             fast.Lock();
@@ -712,14 +706,12 @@ namespace DllFastSplitImage
 
                 if (tempCount == 0)
                 {
-                    minPointCount = 0;
                     fast.Unlock();
                     return 0;
                 }
                 else if (tempCount < minPointCount)
                 {
                     minPointCount = tempCount;
-                    pos = i;
                 }
             }
 
@@ -734,8 +726,6 @@ namespace DllFastSplitImage
         /// </summary>
         public static int findHorizonMinPointCount(Bitmap cannyImg, int begin)
         {
-            int width = cannyImg.Width;
-            int pos = 0;
             int minPointCount = 1000;
             FastBitmap fast = new FastBitmap(cannyImg);
             fast.Lock();
@@ -755,14 +745,12 @@ namespace DllFastSplitImage
 
                 if (tempCount == 0)
                 {
-                    minPointCount = 0;
                     fast.Unlock();
                     return 0;
                 }
                 else if (tempCount < minPointCount)
                 {
                     minPointCount = tempCount;
-                    pos = i;
                 }
             }
 
