@@ -23,11 +23,11 @@ namespace DllFastSplitImage
             // Compares how empty the bands near one third and two thirds of the height are with
             // the same bands across the width. Returns true when the vertical bands have fewer
             // edge pixels.
-            int horizonMinPos1 = findHorizonMinPointCount(bmp, bmp.Height / 3);
-            int horizonMinPos2 = findHorizonMinPointCount(bmp, bmp.Height / 3 * 2);
-            int vertiacalMinPos1 = findVerticalMinPointCount(bmp, bmp.Width / 3);
-            int vertiacalMinPos3 = findVerticalMinPointCount(bmp, bmp.Width / 3 * 2);
-            if (vertiacalMinPos1 + vertiacalMinPos3 < horizonMinPos1 + horizonMinPos2)
+            int horizonMinCount1 = findHorizonMinPointCount(bmp, bmp.Height / 3);
+            int horizonMinCount2 = findHorizonMinPointCount(bmp, bmp.Height / 3 * 2);
+            int verticalMinCount1 = findVerticalMinPointCount(bmp, bmp.Width / 3);
+            int verticalMinCount2 = findVerticalMinPointCount(bmp, bmp.Width / 3 * 2);
+            if (verticalMinCount1 + verticalMinCount2 < horizonMinCount1 + horizonMinCount2)
             {
                 return true;
             }
@@ -104,15 +104,15 @@ namespace DllFastSplitImage
             start = interval * 3 - 30;
             int pos3 = findVerticalEmpytPos(cannyImg, start);
 
-            List<int> linPos = new List<int>();
+            List<int> linePos = new List<int>();
             // Ordered right edge, interior lines, then 0, the descending order that splitImge
             // expects. An interior entry is -1 when its window has no near-empty column.
-            linPos.Add(cannyImg.Width);
-            linPos.Add(pos3);
-            linPos.Add(pos2);
-            linPos.Add(pos1);
-            linPos.Add(0);
-            return linPos;
+            linePos.Add(cannyImg.Width);
+            linePos.Add(pos3);
+            linePos.Add(pos2);
+            linePos.Add(pos1);
+            linePos.Add(0);
+            return linePos;
 
         }
 
@@ -332,7 +332,7 @@ namespace DllFastSplitImage
         public static List<string> splitImgToManyByCrossLineReturnFileNameList(string fileName, int tc2, out int widthStep, out int heightStep)
         {
             Bitmap bmp = (Bitmap)ImageUtil.FromFile(fileName);
-            List<string> bmpList = new List<string>();
+            List<string> fileNameList = new List<string>();
             int width = bmp.Width / tc2;
             int height = bmp.Height / tc2;
             // The step sizes are returned so callers can map tile coordinates back to the source.
@@ -354,7 +354,7 @@ namespace DllFastSplitImage
                     // extension.
                     cutBmp.Save(cutBmpFileName);
                     cutBmp.Dispose();
-                    bmpList.Add(cutBmpFileName);
+                    fileNameList.Add(cutBmpFileName);
 
                 }
             }
@@ -372,12 +372,12 @@ namespace DllFastSplitImage
                     var cutBmpFileName = Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
                     cutBmp.Dispose();
-                    bmpList.Add(cutBmpFileName);
+                    fileNameList.Add(cutBmpFileName);
 
                 }
             }
             bmp.Dispose();
-            return bmpList;
+            return fileNameList;
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace DllFastSplitImage
         {
             offsetList = new List<System.Drawing.Point>();
             Bitmap bmp = (Bitmap)ImageUtil.FromFile(fileName);
-            List<string> bmpList = new List<string>();
+            List<string> fileNameList = new List<string>();
             int width = bmp.Width / tc2;
             int height = bmp.Height / tc2;
             widthStep = width;
@@ -407,12 +407,12 @@ namespace DllFastSplitImage
                     var cutBmpFileName =  Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
                     cutBmp.Dispose();
-                    bmpList.Add(cutBmpFileName);
+                    fileNameList.Add(cutBmpFileName);
 
                 }
             }
             bmp.Dispose();
-            return bmpList;
+            return fileNameList;
         }
 
         
@@ -425,7 +425,7 @@ namespace DllFastSplitImage
         {
             offsetList = new List<System.Drawing.Point>();
             Bitmap bmp = (Bitmap)ImageUtil.FromFile(fileName);
-            List<string> bmpList = new List<string>();
+            List<string> fileNameList = new List<string>();
             int width = bmp.Width / tc2;
             int height = bmp.Height / tc2;
             widthStep = width;
@@ -442,12 +442,12 @@ namespace DllFastSplitImage
                     var cutBmpFileName = Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
                     cutBmp.Dispose();
-                    bmpList.Add(cutBmpFileName);
+                    fileNameList.Add(cutBmpFileName);
 
                 }
             }
             bmp.Dispose();
-            return bmpList ;
+            return fileNameList ;
 
         }
 
@@ -519,7 +519,7 @@ namespace DllFastSplitImage
         /// <returns></returns>
         public static List<string> splitImgToNine(string fileName)
         {
-            List<string> bmpList = new List<string>();
+            List<string> fileNameList = new List<string>();
             Bitmap bmp = (Bitmap)ImageUtil.FromFile(fileName);
 
             int width = bmp.Width / 3;
@@ -537,12 +537,12 @@ namespace DllFastSplitImage
                     var cutBmpFileName = Para.debugDir + Guid.NewGuid() + ".jpg";
                     cutBmp.Save(cutBmpFileName);
                     cutBmp.Dispose();
-                    bmpList.Add(cutBmpFileName);
+                    fileNameList.Add(cutBmpFileName);
 
                 }
             }
             bmp.Dispose();
-            return bmpList;
+            return fileNameList;
         }
 
         /// <summary>
@@ -552,7 +552,7 @@ namespace DllFastSplitImage
         /// <returns></returns>
         public static List<string> splitImgToFour(string fileName)
         {
-            List<string> bmpList = new List<string>();
+            List<string> fileNameList = new List<string>();
             Bitmap bmp = (Bitmap)ImageUtil.FromFile(fileName);
 
             int width = bmp.Width / 2;
@@ -572,12 +572,12 @@ namespace DllFastSplitImage
                     Console.WriteLine("splitImgToFour:" + cutBmpFileName);
                     cutBmp.Save(cutBmpFileName);
                     cutBmp.Dispose();
-                    bmpList.Add(cutBmpFileName);
+                    fileNameList.Add(cutBmpFileName);
 
                 }
             }
             bmp.Dispose();
-            return bmpList;
+            return fileNameList;
         }
 
         /// <summary>
@@ -613,19 +613,19 @@ namespace DllFastSplitImage
             start = interval * 7 - 30;
             int pos7 = findVerticalEmpytPos(cannyImg, start);
 
-            List<int> linPos = new List<int>();
+            List<int> linePos = new List<int>();
             // Listed from the right edge down to 0 for splitImge. A -1 entry falls back to the
             // line before it.
-            linPos.Add(cannyImg.Width);
-            linPos.Add(pos7);
-            linPos.Add(pos6);
-            linPos.Add(pos5);
-            linPos.Add(pos4);
-            linPos.Add(pos3);
-            linPos.Add(pos2);
-            linPos.Add(pos1);
-            linPos.Add(0);
-            return linPos;
+            linePos.Add(cannyImg.Width);
+            linePos.Add(pos7);
+            linePos.Add(pos6);
+            linePos.Add(pos5);
+            linePos.Add(pos4);
+            linePos.Add(pos3);
+            linePos.Add(pos2);
+            linePos.Add(pos1);
+            linePos.Add(0);
+            return linePos;
 
         }
 

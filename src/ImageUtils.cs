@@ -94,16 +94,16 @@ namespace DllFastSplitImage
         /// <returns></returns>
         public static BitmapImage ToBitmapImage(this System.Drawing.Bitmap bmp)
         {
-            var bi3 = new BitmapImage();
+            var bitmapImage = new BitmapImage();
             // The stream is rewound after Save but not disposed; it must stay open while the
             // BitmapImage uses it, because no OnLoad cache option is set here.
             var ms = new MemoryStream();
             bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
             ms.Position = 0;
-            bi3.BeginInit();
-            bi3.StreamSource = ms;
-            bi3.EndInit();
-            return bi3;
+            bitmapImage.BeginInit();
+            bitmapImage.StreamSource = ms;
+            bitmapImage.EndInit();
+            return bitmapImage;
         }
 
         public static BitmapImage ToBitmapImage(this byte[] bytes)
